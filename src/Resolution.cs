@@ -1,0 +1,42 @@
+using UnityEngine;
+
+//Script used for determining resolution in the game.
+//Code not used.
+public class Resolution : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    void Awake()
+    {
+        SpriteRenderer sr = GetComponent<SpriteRenderer>();
+
+        // orthographicSize is half the view height, so it is doubled.
+        float worldScreenHeight = Camera.main.orthographicSize * 2;
+        Vector2 worldScreenWidth = new Vector2(Camera.main.aspect * worldScreenHeight, worldScreenHeight);
+
+        Vector2 spriteSize = sr.sprite.bounds.size;
+        Vector2 scale = transform.localScale;
+
+        // The sprite is scaled to fill the longer screen side, e.g. a 16x9 view scales by width
+        // over sprite width.
+        if (worldScreenWidth.x >= worldScreenWidth.y)
+        {
+            scale *= worldScreenWidth.x / spriteSize.x;
+        }
+        else
+        {
+            scale *= worldScreenWidth.y / spriteSize.y;
+        }
+        transform.localScale = scale;
+    }
+}
