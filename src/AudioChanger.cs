@@ -9,6 +9,8 @@ public class AudioChanger : MonoBehaviour
 
     void Start()
     {
+        // Get the sound source component first, as the slider's change event uses it.
+        audioSrc = GetComponent<AudioSource>();
         // Setup to let you change the music 
         if(PlayerPrefs.HasKey("MusicVolume"))
         {
@@ -20,10 +22,7 @@ public class AudioChanger : MonoBehaviour
             // If there is not check the music, it will start you off with a default vlume
             slider.value = 0.025f;
         }
-        // Get the sound source component and the value of the slider.
-        audioSrc = GetComponent<AudioSource>();
-        // The slider is written before audioSrc is fetched, so a slider event fired by that write
-        // may reach ChangeVolume while audioSrc is still unassigned.
+        // Set the volume to the value of the slider.
         audioSrc.volume = slider.value;
 
     }

@@ -92,6 +92,8 @@ public class Logic : MonoBehaviour
         //Used variables that are saved before via another script: difficulty from menus script.
 
         //Difficulty is determined during game sessoin, and is saved in gamestate to let the player restart a game to the level he finished on.
+        //Current wave gets initialized before being loaded in the loadScene in the Spawner script.
+        currentWave = waveStart;
         if (PlayerPrefs.GetString("IsNewGame") == "true")
         {
             //Set the variables again, as it is firs new game.
@@ -118,6 +120,7 @@ public class Logic : MonoBehaviour
                     totalLife = 0;
                     break;
             }
+            PlayerPrefs.SetInt("HealthUpgrade", totalLife);
 
         }
 
@@ -141,9 +144,6 @@ public class Logic : MonoBehaviour
                 currency = PlayerPrefs.GetInt("Score");
             }
         }
-
-        //Current wave gets initialized before being loaded in the loadScene in the Spawner script.
-        currentWave = waveStart;
         //Updates the background sound of the game, making sure it loads correctly.
         gameObject.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("MusicVolume");
         //Make the game begin, by inital setting timescale to 1.

@@ -5,9 +5,8 @@ using UnityEngine.SceneManagement;
 public class PauseMenu : MonoBehaviour
 {
     //Loads the main menu scene.
-    void Quit()
+    public void Quit()
     {
-        // Quit is private, so a UI button event cannot call it.
         SceneManager.LoadScene("MAINMENU");
     }
 }

@@ -47,9 +47,8 @@ public class PickUpDestroy : MonoBehaviour
     //IEnumerator =  something that can pause execution and return controll to unity but then continue when we are next called.
     private IEnumerator TextCountDown()
     {
-        // The loop stays open through 0, so the pickup disappears about 6 seconds after spawning,
-        // briefly showing -1.
-        while (score >= 0)
+        // The count stops at 0, so the pickup disappears about 5 seconds after spawning.
+        while (score > 0)
         {
             yield return new WaitForSeconds(1);
             score--;

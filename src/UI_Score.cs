@@ -23,6 +23,8 @@ public class UI_Score : MonoBehaviour
         gameLogic = GameObject.FindGameObjectWithTag("GameLogic").GetComponent<Logic>();
         //get the last score value as a new variable so its held until its changed
         oldScore = gameLogic.currency;
+        //show the score from the start, as a continued game may have one
+        text.text = "Score: " + gameLogic.currency.ToString();
     }
 
     // Update is called once per frame
@@ -31,8 +33,6 @@ public class UI_Score : MonoBehaviour
         //check if the store is differenet from the score we've gathered then, update ui text.
         if(oldScore != gameLogic.currency)
         {
-            // Start leaves the label untouched, so it keeps its Inspector text until the score
-            // first changes.
             text.text = "Score: " + gameLogic.currency.ToString();
             oldScore = gameLogic.currency;
         }

@@ -16,6 +16,6 @@ public class WaveCounter : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        
+        waveCheckerText.text = "wave " + spawner.currentWave.ToString();
     }
 }
