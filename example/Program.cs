@@ -117,6 +117,7 @@ public static class Game
         }
         foreach (var slider in Object.FindObjectsOfType<Slider>()) s.AppendLine(Invariant($"  volume slider: {slider.value}"));
         foreach (var music in Object.FindObjectsOfType<AudioSource>().Where(a => a.loop)) s.AppendLine(Invariant($"  music at volume {music.volume}"));
+        foreach (var sprite in Object.FindObjectsOfType<SpriteRenderer>()) s.AppendLine($"  {sprite.name} sprite scaled {sprite.transform.localScale}");
         foreach (var box in Object.FindObjectsOfType<BoxCollider2D>())
             s.AppendLine($"  {box.name} at {(Vector2)box.transform.position} turn {box.transform.localRotation.eulerAngles}");
         return s.ToString();

@@ -57,7 +57,7 @@ public static class Scenes
         var pickUp = Obj("PickUp");
         pickUp.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
         pickUp.AddComponent<PickUpDestroy>();
-        Tmp<TextMeshPro>("Count", "", pickUp, true);
+        Tmp<TextMeshPro>("Count", "5", pickUp, true);
         var trophy = Obj("Trophy");
         trophy.AddComponent<BoxCollider2D>();
         trophy.AddComponent<Trophy_pickup>();
