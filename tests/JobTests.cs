@@ -193,7 +193,7 @@ public class JobTests
         Run("frame");
         Assert.Equal(x + 0.2f, left.position.x, 3);
         Hit(left.name);
-        Assert.Equal(("Dead", 90f), (left.tag, left.localRotation.eulerAngles.z));
+        Assert.Equal(("Dead", 90f), (left.gameObject.tag, left.localRotation.eulerAngles.z));
         Assert.Null(GameObject.Find("BulletRight(Clone)"));
         Run("wait 29");
         Assert.True(left);
