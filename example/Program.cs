@@ -23,7 +23,7 @@ public static class Game
         string line;
         while (!Engine.quit && (line = Console.ReadLine()) != null)
         {
-            Run(line);
+            Engine.Run(() => Run(line));
             Console.Write(Screen());
         }
     }

@@ -310,7 +310,9 @@ public class JobTests
         Assert.Contains("progress bar: 1.00", Game.Screen());
         Run("wait 50");
         Assert.InRange(Vector2.Distance(boss.transform.position, GameObject.Find("BossPosLeft").transform.position), 0.9f, 1);
-        Assert.All(GameObject.FindGameObjectsWithTag("Enemy"), e => Assert.Equal("EmptyObject", e.GetComponent<EnemyMain>().pickUp.name));
+        var extras = GameObject.FindGameObjectsWithTag("Enemy");
+        Assert.NotEmpty(extras);
+        Assert.All(extras, e => Assert.Equal("EmptyObject", e.GetComponent<EnemyMain>().pickUp.name));
         boss.life = 1;
         Hit("ZombieBoss(Clone)");
         Run("touch Trophy(Clone) Player2");
