@@ -9,7 +9,7 @@ public class AudioChanger : MonoBehaviour
 
     void Start()
     {
-        // Get the sound source component first, as the slider's change event uses it.
+        // Get the sound source component and the value of the slider.
         audioSrc = GetComponent<AudioSource>();
         // Setup to let you change the music 
         if(PlayerPrefs.HasKey("MusicVolume"))
@@ -22,7 +22,6 @@ public class AudioChanger : MonoBehaviour
             // If there is not check the music, it will start you off with a default vlume
             slider.value = 0.025f;
         }
-        // Set the volume to the value of the slider.
         audioSrc.volume = slider.value;
 
     }
