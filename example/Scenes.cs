@@ -108,8 +108,8 @@ public static class Scenes
         player.invincibleText = Tmp<TextMeshPro>("InvincibleText", "Invincible!", g, false);
         (player.speed, player.jumpForce, player.gameLogic) = (8, 33, logic);
         (player.bulletLeft, player.bulletRight) = (bulletLeft, bulletRight);
-        string label = name.Replace("Player", "P") + " Ammo: 3";
-        player.showAmmoText = Label(name.Replace("Player", "P") + "Ammo", label, canvas).gameObject.AddComponent<UI_ShowAmmo>();
+        string shortName = name.Replace("Player", "P");
+        player.showAmmoText = Label(shortName + "Ammo", shortName + " Ammo: 3", canvas).gameObject.AddComponent<UI_ShowAmmo>();
         player.showAmmoText.player = player;
         return player;
     }
