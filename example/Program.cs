@@ -84,19 +84,13 @@ public static class Game
             .Select((p, i) => Convert.ChangeType(args[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray()));
     }
 
-    // An input field that checks each typed character with the validator; a character that the
-    // validator lets in without writing it itself is inserted at the caret.
+    // An input field that checks each typed character with the validator, which writes the text itself.
     public static string Type(string validatorName, string chars)
     {
         var validator = (TMP_InputValidator)Activator.CreateInstance(typeof(Logic).Assembly.GetType("TMPro." + validatorName, true));
         string text = "";
         int pos = 0;
-        foreach (char ch in chars)
-        {
-            string before = text;
-            int at = pos;
-            if (validator.Validate(ref text, ref pos, ch) != 0 && text == before) text = text.Insert(at, ch.ToString());
-        }
+        foreach (char ch in chars) validator.Validate(ref text, ref pos, ch);
         return text;
     }
 

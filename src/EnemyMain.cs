@@ -42,8 +42,8 @@ public class EnemyMain : MonoBehaviour
     //Update() gets called on every frame.
     protected virtual void Update()
     {
-        //If the characters life hits 0, start the Dead() method, and lowers the live to -1.
-        if (life == 0)
+        //If the characters life hits 0 or below and it is not dead yet, start the Dead() method, and lowers the live by 1.
+        if (life <= 0 && !gameObject.CompareTag("Dead"))
         {
             // A life of 2 needs two bullet hits before this runs.
             StartCoroutine(Dead());

@@ -221,7 +221,7 @@ public class PlayerManager : MonoBehaviour
             if (collision.CompareTag("Bullet"))
             {
                 //Activates if this is the first time the character was hit by friendly fire.
-                if (gameLogic.firstFreindlyFire)
+                if (gameLogic.firstFreindlyFire && !invincible)
                 {
                     //Sets the first firedly fire to false as it has now happened.
                     gameLogic.firstFreindlyFire = false;

@@ -162,7 +162,7 @@ public class Spawner : MonoBehaviour
     /// <summary>
     /// Only the SpawnerLeft instance creates the boss; on other instances boss stays null and the
     /// loop is skipped. While the boss exists, a wave 4 pick spawns every 3 to 5 seconds from a
-    /// random side. Once the boss is gone, the remaining enemies are cleared after a second.
+    /// random side. Once the boss is gone, the left spawner clears the remaining enemies after a second.
     /// </summary>
     IEnumerator BossFight()
     {
@@ -221,8 +221,11 @@ public class Spawner : MonoBehaviour
             //spawn random values from 3 to 6 sec, it will wait until it instantiates the object, we can use yield return null for continous spawn
                 yield return new WaitForSeconds(spawnWait);
         }
-        yield return new WaitForSeconds(1f);
-        gameLogic.KillAllEnemies();
+        if (gameObject.CompareTag("SpawnerLeft"))
+        {
+            yield return new WaitForSeconds(1f);
+            gameLogic.KillAllEnemies();
+        }
     }
 
 }

@@ -199,6 +199,11 @@ public class JobTests
         Assert.True(left);
         Run("frame");
         Assert.False(left);
+        var right = enemies.Single(e => e.transform.position.x > 0);
+        for (int i = 0; i < 2; i++)
+            Engine.Touch(right, Object.Instantiate(Player("Player1").bulletRight, Vector3.zero, Quaternion.identity));
+        Run("frame");
+        Assert.Equal("Dead", right.tag);
     }
 
     [Fact]
@@ -313,6 +318,8 @@ public class JobTests
         var extras = GameObject.FindGameObjectsWithTag("Enemy");
         Assert.NotEmpty(extras);
         Assert.All(extras, e => Assert.Equal("EmptyObject", e.GetComponent<EnemyMain>().pickUp.name));
+        Run("wait 15");
+        Assert.All(extras, e => Assert.True(e));
         boss.life = 1;
         Hit("ZombieBoss(Clone)");
         Run("touch Trophy(Clone) Player2");

@@ -3,7 +3,7 @@ using UnityEngine;
 namespace TMPro
 {
     /// <summary>
-    /// Accepts only 0 to 9 and moves the caret forward by one. Any other character returns (char)0,
+    /// Accepts only 0 to 9, adds it to the text and moves the caret forward by one. Any other character returns (char)0,
     /// which rejects it.
     /// </summary>
     [System.Serializable]
@@ -14,6 +14,7 @@ namespace TMPro
         {
             if (ch >= '0' && ch <= '9')
             {
+                text += ch;
                 pos += 1;
                 return ch;
             }
