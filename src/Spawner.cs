@@ -160,9 +160,9 @@ public class Spawner : MonoBehaviour
     }
 
     /// <summary>
-    /// Only the SpawnerLeft instance creates the boss; on other instances boss stays null and the
-    /// loop is skipped. While the boss exists, a wave 4 pick spawns every 3 to 5 seconds from a
-    /// random side. Once the boss is gone, the left spawner clears the remaining enemies after a second.
+    /// Only the SpawnerLeft instance creates the boss; other instances end here. While the boss
+    /// exists, a wave 4 pick spawns every 3 to 5 seconds from a random side. Once the boss is gone,
+    /// the remaining enemies are cleared after a second.
     /// </summary>
     IEnumerator BossFight()
     {
@@ -177,6 +177,10 @@ public class Spawner : MonoBehaviour
         if (gameObject.CompareTag("SpawnerLeft"))
         {
             boss = Instantiate(enemyList.ElementAt(3), new Vector3(spawnPos.position.x, spawnPos.position.y, 0), Quaternion.identity);
+        }
+        else
+        {
+            yield break;
         }
         // Five seconds pass between the boss appearing and the first extra enemy.
         yield return new WaitForSeconds(5f);
@@ -221,11 +225,8 @@ public class Spawner : MonoBehaviour
             //spawn random values from 3 to 6 sec, it will wait until it instantiates the object, we can use yield return null for continous spawn
                 yield return new WaitForSeconds(spawnWait);
         }
-        if (gameObject.CompareTag("SpawnerLeft"))
-        {
-            yield return new WaitForSeconds(1f);
-            gameLogic.KillAllEnemies();
-        }
+        yield return new WaitForSeconds(1f);
+        gameLogic.KillAllEnemies();
     }
 
 }
