@@ -99,10 +99,8 @@ public class Logic : MonoBehaviour
             //Set the variables again, as it is firs new game.
             firstFreindlyFire = true;
             //Detects in what difficulty the game should add player life amount.
-            int number = PlayerPrefs.GetInt("Difficulty");
-
             // A difficulty outside 0-2 leaves totalLife at its Inspector value.
-            switch (number)
+            switch (PlayerPrefs.GetInt("Difficulty"))
             {
                 //Variables that initialize the difficulty the player is currently at. The more lives the easier the game is, death counter becomes 0 at start
                 case 0:

@@ -104,7 +104,7 @@ public class PlayerManager : MonoBehaviour
 
 
         //Updates the characterage, if the character is above ground.
-        grounded = (bool)Physics2D.OverlapCircle(groundCheckPoint.position, groundCheckRadius, groundLayer);
+        grounded = Physics2D.OverlapCircle(groundCheckPoint.position, groundCheckRadius, groundLayer);
         // With both direction keys held, the right key wins because it is checked second.
         if (Input.GetKey(vänster))
         {

@@ -52,7 +52,7 @@ public class ProgressBar : MonoBehaviour
     void GetCurrentFill()
     {
         //Calculates the curent / maximum and stores it in var fillAmount, witt fillAmaount being 1 = 100% with fill.
-        float fillAmount = (float)current / (float)maximum;
+        float fillAmount = (float)current / maximum;
         //sets thebar to full with the fillAmount run on it. Makes the bar full from 0 to 100%. 0,5 = 50% filled (if t was 0,4 = 40% and 5, and 0,6 = %60 and 6)
         mask.fillAmount = fillAmount;
     } 
