@@ -22,20 +22,20 @@ public class Resolution : MonoBehaviour
 
         // orthographicSize is half the view height, so it is doubled.
         float worldScreenHeight = Camera.main.orthographicSize * 2;
-        Vector2 worldScreenWidth = new Vector2(Camera.main.aspect * worldScreenHeight, worldScreenHeight);
+        Vector2 worldScreenSize = new Vector2(Camera.main.aspect * worldScreenHeight, worldScreenHeight);
 
         Vector2 spriteSize = sr.sprite.bounds.size;
         Vector2 scale = transform.localScale;
 
         // The sprite is scaled to fill the longer screen side, e.g. a 16x9 view scales by width
         // over sprite width.
-        if (worldScreenWidth.x >= worldScreenWidth.y)
+        if (worldScreenSize.x >= worldScreenSize.y)
         {
-            scale *= worldScreenWidth.x / spriteSize.x;
+            scale *= worldScreenSize.x / spriteSize.x;
         }
         else
         {
-            scale *= worldScreenWidth.y / spriteSize.y;
+            scale *= worldScreenSize.y / spriteSize.y;
         }
         transform.localScale = scale;
     }

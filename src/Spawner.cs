@@ -88,10 +88,10 @@ public class Spawner : MonoBehaviour
     /// Rolls 1 to 100 and picks a prefab index by divisibility, and the order of the checks decides
     /// overlaps. For wave 2, a roll of 35 is divisible by neither 2 nor 3, so index 1 is chosen.
     /// </summary>
-    private void chooseEnemy(int chooseEnemy)
+    private void chooseEnemy(int wave)
     {
         chooseEnemyType = UnityEngine.Random.Range(1, 101);
-        switch (chooseEnemy)
+        switch (wave)
         {
             case 1:
                 enemy = enemyList.ElementAt(0);
