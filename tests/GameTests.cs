@@ -10,11 +10,11 @@ using Object = UnityEngine.Object;
 // The stand-in's state is static: one test at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of ../shared/jobs.md, then the rules they rest on, all through the scenes that
+// One test for each thing the game does, then the rules they rest on, all through the scenes that
 // example/ builds and the commands that it takes.
-public class JobTests
+public class GameTests
 {
-    public JobTests()
+    public GameTests()
     {
         Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs"));
         Engine.Reset();
@@ -51,7 +51,7 @@ public class JobTests
     [InlineData(0, 4, true)]
     [InlineData(1, 2, true)]
     [InlineData(2, 0, false)]
-    public void Job1_NewGameSavesTheDefaultsAndGivesLivesByDifficulty(int difficulty, int lives, bool freeFriendlyFire)
+    public void NewGameSavesTheDefaultsAndGivesLivesByDifficulty(int difficulty, int lives, bool freeFriendlyFire)
     {
         Run($"click MainMenu.PlayGame {difficulty}");
         Assert.Equal("Story_mode", Scene);
@@ -62,7 +62,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job2_ContinueDoesNothingBeforeANewGameThenOpensTheSavedGame()
+    public void ContinueDoesNothingBeforeANewGameThenOpensTheSavedGame()
     {
         Run("click MainMenu.ContinueGame");
         Assert.Equal("MAINMENU", Scene);
@@ -77,14 +77,14 @@ public class JobTests
     }
 
     [Fact]
-    public void Job3_QuitClosesTheGame()
+    public void QuitClosesTheGame()
     {
         Run("click MainMenu.QuitGame");
         Assert.True(Engine.quit);
     }
 
     [Fact]
-    public void Job4_TheVolumeIsSavedAndOpensTheSliderAndTheGameMusic()
+    public void TheVolumeIsSavedAndOpensTheSliderAndTheGameMusic()
     {
         Assert.Contains("volume slider: 0.025", Game.Screen());
         Run("slide 0.5");
@@ -97,7 +97,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job5_SoundsPlayByNameAndOnlyTheFirstAudioManagerLivesOn()
+    public void SoundsPlayByNameAndOnlyTheFirstAudioManagerLivesOn()
     {
         var first = AudioManager.instance;
         var output = Capture(() => Run("click AudioManager.Play Shoot", "click AudioManager.Play Nope"));
@@ -109,7 +109,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job6_PlayersMoveWithTheirOwnKeysAndJumpOnlyFromTheGround()
+    public void PlayersMoveWithTheirOwnKeysAndJumpOnlyFromTheGround()
     {
         Run("click MainMenu.PlayGame 0", "frame right d");
         Transform one = GameObject.Find("Player1").transform, two = GameObject.Find("Player2").transform;
@@ -127,7 +127,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job7_EachShotFiresBothWaysUntilTheReloadFillsTheMagazine()
+    public void EachShotFiresBothWaysUntilTheReloadFillsTheMagazine()
     {
         Run("click MainMenu.PlayGame 0", "frame ,");
         Assert.Contains("P1Ammo: \"P1 Ammo: 2\"", Game.Screen());
@@ -149,7 +149,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job8_AHitCostsASharedLifeThenThreeSecondsOfInvincibility()
+    public void AHitCostsASharedLifeThenThreeSecondsOfInvincibility()
     {
         Run("click MainMenu.PlayGame 0", "wait 31", "touch ZombieStandard(Clone) Player1");
         Assert.Contains("Total lives: 3", Game.Screen());
@@ -181,7 +181,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job9_WavesComeFromBothSidesAndABulletKillsAnEnemy()
+    public void WavesComeFromBothSidesAndABulletKillsAnEnemy()
     {
         Run("click MainMenu.PlayGame 0", "wait 31");
         var enemies = GameObject.FindGameObjectsWithTag("Enemy");
@@ -230,7 +230,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job10_APickupCountsDownAndItsCountIsScored()
+    public void APickupCountsDownAndItsCountIsScored()
     {
         Run("click MainMenu.PlayGame 0", "wait 31");
         Hit("ZombieStandard(Clone)");
@@ -267,7 +267,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_TheShopSellsEachUpgradeForEnoughScoreAndContinueResumes()
+    public void TheShopSellsEachUpgradeForEnoughScoreAndContinueResumes()
     {
         Run("click MainMenu.PlayGame 0");
         (Logic.pickupsCollected, Logic.currency) = (Logic.pickupsGoal, 370);
@@ -284,7 +284,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job12_EscapePausesRestartStartsOverAndBothQuitsGoToTheMenu()
+    public void EscapePausesRestartStartsOverAndBothQuitsGoToTheMenu()
     {
         Run("click MainMenu.PlayGame 0", "frame escape");
         Assert.Equal((true, 0f), (Logic.pauseMenu.activeSelf, Time.timeScale));
@@ -304,7 +304,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job13_TheBossComesAtWaveFiveAndItsTrophyWins()
+    public void TheBossComesAtWaveFiveAndItsTrophyWins()
     {
         Run("click MainMenu.PlayGame 1");
         Logic.currentWave = 5;
@@ -329,7 +329,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job14_TheBackgroundFillsTheCameraOnItsLongerSide()
+    public void TheBackgroundFillsTheCameraOnItsLongerSide()
     {
         Run("click MainMenu.PlayGame 0");
         var scale = GameObject.Find("Background").transform.localScale;
@@ -338,7 +338,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job15_ValidatorsLetOnlyDigitsInAndFormatAPhoneNumber()
+    public void ValidatorsLetOnlyDigitsInAndFormatAPhoneNumber()
     {
         Assert.Equal("123", Game.Type("TMP_DigitValidator", "1a2-3"));
         Assert.Equal("(123) 456-7890", Game.Type("TMP_PhoneNumberValidator", "123x4567890"));
