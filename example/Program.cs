@@ -84,7 +84,8 @@ public static class Game
             .Select((p, i) => Convert.ChangeType(args[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray()));
     }
 
-    // An input field that checks each typed character with the validator, which writes the text itself.
+    // An input field that checks each typed character with the validator, which writes the text
+    // itself.
     public static string Type(string validatorName, string chars)
     {
         var validator = (TMP_InputValidator)Activator.CreateInstance(typeof(Logic).Assembly.GetType("TMPro." + validatorName, true));

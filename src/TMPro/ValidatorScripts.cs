@@ -3,8 +3,8 @@ using UnityEngine;
 namespace TMPro
 {
     /// <summary>
-    /// Accepts only 0 to 9, adds it to the text and moves the caret forward by one. Any other character returns (char)0,
-    /// which rejects it.
+    /// Accepts only 0 to 9, adds it to the text and moves the caret forward by one. Any other
+    /// character returns (char)0, which rejects it.
     /// </summary>
     [System.Serializable]
     public class TMP_DigitValidator : TMP_InputValidator
